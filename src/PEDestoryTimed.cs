@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class PEDestoryTimed : MonoBehaviour { 
+
+	void Start () {
+	
+	}
+	
+	
+	void Update () {
+	
+	}
+}
