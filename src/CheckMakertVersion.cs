@@ -8,7 +8,7 @@ public class CheckMakertVersion : MonoBehaviour {
     public Text testText;
     public GameObject updateButton;
 
-    private string url = "https://play.google.com/store/apps/details?";
+    public string url = "https://play.google.com/store/apps/details?";
 
     IEnumerator Start()
     {

@@ -6,7 +6,7 @@ using UnityEngine.Purchasing;
 [RequireComponent(typeof(TitleEventHandler), typeof(TitlePopupController))]
 public class IAPCheck : MonoBehaviour {
 
-    private string severIP = "http://203.0.113.10";
+    public string severIP = "http://203.0.113.10";
     // Use this for initialization
     void Start () {
 	}

@@ -7,6 +7,7 @@ public class PromotionCode : MonoBehaviour {
 
     public TitlePopupController titlePopupController;
     public GameData gameData;
+    public string serverUrl = "http://promo-server.example/promotionCode.php";
 
     private bool firstRequest;
 
@@ -50,8 +51,7 @@ public class PromotionCode : MonoBehaviour {
     public void ReadPromotionCode(string couponText)
     {
         firstRequest = true;
-        string url = "http://promo-server.example/promotionCode.php";
-        StartCoroutine(WebRequest(url, couponText, "couponUse"));
+        StartCoroutine(WebRequest(serverUrl, couponText, "couponUse"));
     }
 
     IEnumerator WebRequest(string url, string code, string workType)
@@ -167,8 +167,7 @@ public class PromotionCode : MonoBehaviour {
         }
         
 
-        string url = "http://promo-server.example/promotionCode.php";
-        StartCoroutine(WebRequest(url, couponCode, "couponUseSuccess"));
+        StartCoroutine(WebRequest(serverUrl, couponCode, "couponUseSuccess"));
     }
 
     private class UnlockData

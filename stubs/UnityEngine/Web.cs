@@ -1,0 +1,50 @@
+// Stand-in for UnityEngine (the engine): WWW and WWWForm (real HTTP through HttpClient) and JsonUtility (System.Text.Json).
+using System.Collections.Generic;
+using System.Net.Http;
+using System.Text.Json;
+using System.Threading.Tasks;
+
+namespace UnityEngine
+{
+	public class WWWForm
+	{
+		internal readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
+		public void AddField(string fieldName, string value) => fields.Add(new KeyValuePair<string, string>(fieldName, value));
+	}
+
+	// A GET, or a form POST, started on a background task.
+	public class WWW
+	{
+		static readonly HttpClient http = new HttpClient { Timeout = System.TimeSpan.FromSeconds(10) };
+		readonly Task task;
+		string body = "";
+
+		public WWW(string url, WWWForm form = null)
+		{
+			task = Task.Run(async () =>
+			{
+				try
+				{
+					HttpResponseMessage r = form == null ? await http.GetAsync(url) : await http.PostAsync(url, new FormUrlEncodedContent(form.fields));
+					body = await r.Content.ReadAsStringAsync();
+				}
+				catch (System.Exception e) { Host.Write("WWW " + url + ": " + e.Message); }
+			});
+		}
+
+		public string text => task.IsCompleted ? body : "";
+
+		// A coroutine that yields a WWW resumes the frame after it, once the answer is in.
+		internal bool Finish()
+		{
+			task.Wait();
+			return true;
+		}
+	}
+
+	public static class JsonUtility
+	{
+		static readonly JsonSerializerOptions options = new JsonSerializerOptions { IncludeFields = true };
+		public static T FromJson<T>(string json) => JsonSerializer.Deserialize<T>(json, options);
+	}
+}
