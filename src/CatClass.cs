@@ -267,6 +267,7 @@ public class CatClass : MonoBehaviour
         airJumpFlag = false;
         ShildDisplay();
 
+        Landing();
         catRB2D.velocity = Vector2.zero;
         // Starts in wall-ride so the first tap is a wall jump in the random forcedirection.
         isWallRide = true; //처음에는 벽타기 상태여야 점프 방향을 지정
@@ -282,8 +283,6 @@ public class CatClass : MonoBehaviour
 
         WaterEffectActive(false);
         slip = false;
-
-        Landing();
     }
     #endregion
 

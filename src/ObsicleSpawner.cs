@@ -147,11 +147,11 @@ public class ObsicleSpawner : SpawnObjectV2
         //비율 확률 정의
         ProbabilityDefinition();
         //전체확률갯수 계산
+        // Counted afresh, since ProbabilityDefinition may already have added the weights (an
+        // override need not).
+        allSumObsicleSpawnFrequency = 0;
         for (int i = 0; i < obsicleSpawnFrequencyData.Length; i++)
         {
-            // ProbabilityDefinition has already added the weights to this total, so the sum ends
-            // up doubled. That is harmless for the roll, since weights are only read relative to
-            // each other.
             allSumObsicleSpawnFrequency += obsicleSpawnFrequencyData[i];
         }
         //매핑 추가
@@ -236,9 +236,7 @@ public class ObsicleSpawner : SpawnObjectV2
 
     /// <summary>
     /// Subtracts weights in order until the roll drops below one. For example, a roll of 650
-    /// against 600 and 100 leaves 50 &lt; 100, so type 1 is chosen. If the total is larger than the
-    /// sum of weights, for instance after it has been added twice, rolls past the end fall through
-    /// to type 0.
+    /// against 600 and 100 leaves 50 &lt; 100, so type 1 is chosen.
     /// </summary>
     private int GetRandomSpawnType()
     {
