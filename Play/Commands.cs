@@ -64,7 +64,7 @@ public static class Commands
 		foreach (var an in All<Animator>().Where(an => an.Parameters.Count > 0))
 			o.WriteLine("  animator " + an.name + ": " + string.Join(", ", an.Parameters.Select(kv => kv.Key + "=" + kv.Value)));
 		var gc = UnityEngine.Object.FindObjectOfType<GameController>();
-		if (gc != null) o.WriteLine("  cat " + gc.GetCatPosition() + ", score " + MainController.instance.GetNowScore());
+		if (gc != null && gc.cat != null) o.WriteLine("  cat " + gc.GetCatPosition() + ", score " + MainController.instance.GetNowScore());
 		o.WriteLine("  catFood " + PlayerPrefs.GetInt("catFood", 0));
 	}
 }

@@ -358,6 +358,19 @@ public class GameTests
 	}
 
 	[Fact]
+	public void T6_InGamePurchase_UnpaidFailsThenTestCompletes()
+	{
+		Play();
+		Send("PopupController", "CallPopupOpen", "cash");
+		var buy = Get<UnityEngine.Purchasing.IAPButton>("inapp_test");
+		buy.PurchaseProduct();
+		Assert.Equal("The purchase failed. (PaymentDeclined)", Text("messageText"));
+		UnityEngine.Purchasing.StoreStandIn.NextAnswer = UnityEngine.Purchasing.StoreAnswer.Completed;
+		buy.PurchaseProduct();
+		Assert.Equal("Your purchase has been completed.", Text("messageText"));
+	}
+
+	[Fact]
 	public void G10_Popups_MessagesConfirmSwipesAndBack()
 	{
 		Play();
