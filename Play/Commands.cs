@@ -51,6 +51,8 @@ public static class Commands
 		var live = Host.SceneObjects.Where(g => g.activeInHierarchy).ToList();
 		IEnumerable<T> All<T>() => live.Select(g => g.GetComponent<T>()).Where(c => c != null);
 		o.WriteLine("  scene " + Host.ActiveScene + ", timeScale " + Time.timeScale + ", UnDeadCode x" + Host.SceneObjects.Count(g => g.name == "UnDeadCode"));
+		var scaler = All<CanvasScaler>().FirstOrDefault();
+		if (Camera.main != null) o.WriteLine("  camera size " + Camera.main.orthographicSize + (scaler != null ? ", UI scale " + scaler.scaleFactor : ""));
 		var title = UnityEngine.Object.FindObjectOfType<TitlePopupController>();
 		var game = UnityEngine.Object.FindObjectOfType<PopupController>();
 		var canvases = title != null ? new[] { title.popupCanvas } : game != null ? new[] { game.popupCanvas.transform, game.popupL2Canvas?.transform } : [];
