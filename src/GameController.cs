@@ -292,7 +292,7 @@ public class GameController : MonoBehaviour
 		{
 			StopRound();
 			bossBattleController.HappyEnd();
-			PlayerPrefs.SetInt("firstClear", 1);
+			PlayerPrefs.SetInt("infinityActive", 1);
 			PlayerPrefs.SetInt("playNewButton", 1);
 			PlayerPrefs.SetInt("isBuyCat1", 1);
 			popupController.CallPopupOpen("GameEnd");

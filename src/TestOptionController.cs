@@ -23,11 +23,11 @@ public class TestOptionController : MonoBehaviour {
  
 	 public void ActiveInfinityMode (bool active) { 
 			if (active) { 
-					PlayerPrefs.SetInt("firstClear", 1); 
+					PlayerPrefs.SetInt("infinityActive", 1); 
 					PlayerPrefs.SetInt("playNewButton", 1); 
 			} else { 
-					// Deactivating deletes firstClear but leaves playNewButton set.
-					PlayerPrefs.DeleteKey("firstClear"); 
+					// Deactivating deletes infinityActive but leaves playNewButton set.
+					PlayerPrefs.DeleteKey("infinityActive"); 
 			} 
 	 } 
  

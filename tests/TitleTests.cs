@@ -340,11 +340,14 @@ public class TitleTests
 		Assert.Equal(1600, PlayerPrefs.GetInt("BossRoomHeight"));
 		Send("TestOption", "BossRoomResetHeight");
 		Assert.Equal(100, PlayerPrefs.GetInt("BossRoomHeight"));
+		PlayerPrefs.SetInt("IntroView", 1);
 		Send("TestOption", "ActiveInfinityMode", true);
-		Assert.Equal(1, PlayerPrefs.GetInt("firstClear"));
 		Assert.Equal(1, PlayerPrefs.GetInt("playNewButton"));
+		Assert.Equal(UnDeadCode.GameMode.Infinity, JumpStart(1));
+		Reload();
 		Send("TestOption", "ActiveInfinityMode", false);
-		Assert.False(Host.Prefs.ContainsKey("firstClear"));
+		Assert.False(Host.Prefs.ContainsKey("infinityActive"));
+		Assert.Equal(UnDeadCode.GameMode.Normal, JumpStart(1));
 	}
 
 	[Fact]
