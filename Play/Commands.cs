@@ -50,7 +50,8 @@ public static class Commands
 	{
 		var live = Host.SceneObjects.Where(g => g.activeInHierarchy).ToList();
 		IEnumerable<T> All<T>() => live.Select(g => g.GetComponent<T>()).Where(c => c != null);
-		o.WriteLine("  scene " + Host.ActiveScene + ", timeScale " + Time.timeScale + ", UnDeadCode x" + Host.SceneObjects.Count(g => g.name == "UnDeadCode"));
+		o.WriteLine("  scene " + Host.ActiveScene + ", timeScale " + Time.timeScale + ", UnDeadCode x" + Host.SceneObjects.Count(g => g.name == "UnDeadCode")
+			+ (UnDeadCode.instance != null ? ", mode " + UnDeadCode.instance.gameMode : ""));
 		var scaler = All<CanvasScaler>().FirstOrDefault();
 		if (Camera.main != null) o.WriteLine("  camera size " + Camera.main.orthographicSize + (scaler != null ? ", UI scale " + scaler.scaleFactor : ""));
 		var title = UnityEngine.Object.FindObjectOfType<TitlePopupController>();
@@ -65,8 +66,11 @@ public static class Commands
 		foreach (var a in All<AudioSource>().Where(a => a.mute)) o.WriteLine("  audio " + a.name + " muted");
 		foreach (var an in All<Animator>().Where(an => an.Parameters.Count > 0))
 			o.WriteLine("  animator " + an.name + ": " + string.Join(", ", an.Parameters.Select(kv => kv.Key + "=" + kv.Value)));
+		var handler = UnityEngine.Object.FindObjectOfType<TitleEventHandler>();
+		if (handler != null) o.WriteLine("  play sprite " + handler.playButton.sprite?.name + ", whiteCat " + (handler.whiteCat.activeSelf ? "on" : "off")
+			+ ", replay_button scale " + GameObject.Find("replay_button")?.transform.localScale.x);
 		var gc = UnityEngine.Object.FindObjectOfType<GameController>();
-		if (gc != null && gc.cat != null) o.WriteLine("  cat " + gc.GetCatPosition() + ", score " + MainController.instance.GetNowScore());
+		if (gc != null && gc.cat != null) o.WriteLine("  cat " + gc.cat.GetCatIndex() + " " + gc.GetCatPosition() + ", score " + MainController.instance.GetNowScore());
 		o.WriteLine("  catFood " + PlayerPrefs.GetInt("catFood", 0));
 	}
 }

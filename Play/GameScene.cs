@@ -40,7 +40,7 @@ public static partial class Scenes
 		Hazard("rightWall", "rightWall", cam, false, new Vector3(9.5f, 0));
 		Hazard("leftWall", "leftWall", cam, false, new Vector3(-9.5f, 0));
 
-		// Cats: Cat0 and Cat1 have their own skills, the rest are plain CatClass. Only the selected one is woken.
+		// Cats: cats[i] is CatI with that cat's skills. Only the selected one is woken.
 		var selector = gc.characterSelector = Add<CharacterSelector>("CharacterSelector");
 		selector.gameController = gc;
 		for (int i = 0; i < 10; i++)
@@ -50,7 +50,7 @@ public static partial class Scenes
 			g.AddComponent<Rigidbody2D>().mass = 10;
 			g.AddComponent<FixedJoint2D>();
 			Add<SpriteRenderer>("CatSprite", g).gameObject.AddComponent<Animator>();
-			var c = selector.cats[i] = (CatClass)g.AddComponent(i == 0 ? typeof(Cat0) : i == 1 ? typeof(Cat1) : typeof(CatClass));
+			var c = selector.cats[i] = (CatClass)g.AddComponent(Type.GetType("Cat" + i + ", Game"));
 			c.airJumpText = Obj("airJumpText", g);
 			g.SetActive(false);
 		}

@@ -21,11 +21,21 @@ public class GameTests
 	// Title: GameStart, the start mask's close event, the cat's jump end; the round starts a frame later.
 	void Play(int mode = 0, bool tutorial = false, params (string key, int value)[] prefs)
 	{
+		Title(tutorial);
+		foreach (var (key, value) in prefs) PlayerPrefs.SetInt(key, value);
+		StartRound(mode);
+	}
+
+	static void Title(bool tutorial = false)
+	{
 		Scenes.Start();
 		Host.Step();
 		PlayerPrefs.SetInt("IntroView", 1);
 		PlayerPrefs.SetInt("tutorialPlay", tutorial ? 0 : 1);
-		foreach (var (key, value) in prefs) PlayerPrefs.SetInt(key, value);
+	}
+
+	void StartRound(int mode)
+	{
 		Send("TitleEventHandler", "GameStart", mode);
 		Send("StartMask", "OnMaskClose");
 		if (Host.ActiveScene == "Title") Send("SelectedCat", "OnJumpEnd");
@@ -169,6 +179,56 @@ public class GameTests
 	}
 
 	[Fact]
+	public void G3_BoughtCat8_FoodX5OnceAndOneResurrection()
+	{
+		Title();
+		Send("TitleEventHandler", "TestAddCatfood");
+		Send("TitleEventHandler", "CallPopupOpen", "Shop");
+		Send("Shop", "SelectTab", 0);
+		Send("Shop", "SelectCat", 8);
+		Send("Shop", "BuyCat");
+		Send("Shop", "BuyCat");
+		Assert.Equal(47500, Food);
+		StartRound(1);
+		Assert.Equal(UnDeadCode.GameMode.Infinity, UnDeadCode.instance.gameMode);
+		Assert.IsType<Cat8>(Cat);
+		Reach("catFood");
+		Touch("Cat", "catFood");
+		Assert.Equal(47505, Food);
+		GameObject next = null;
+		for (int i = 0; i < 150 && (next = Host.SceneObjects.FirstOrDefault(g => g.name == "catFood" && g.activeInHierarchy && g.GetComponent<Collider2D>().enabled)) == null; i++) Climb(10);
+		int food = Food;
+		Host.Touch(Cat.gameObject, next);
+		Assert.Equal(food + 1, Food);
+
+		Reach("HairBall");
+		Touch("Cat", "HairBall");
+		Assert.True(Cat.isGamePlay);
+		Touch("Cat", Reach("windowDogLeft", "windowDogRight", "ShockLeft", "ShockRight", "Cactus").name);
+		Assert.False(Cat.isGamePlay);
+	}
+
+	[Fact]
+	public void G3_Cat2_SkillOneSlowsTheFirstSlideAndKeepsItsGrip()
+	{
+		Play(1, false, ("infinityActive", 1), ("SelectCatIndex", 2));
+		Assert.IsType<Cat2>(Cat);
+		Touch("Cat", "rightWall");
+		Host.Frames(40);
+		Assert.Equal(0.8f, Body.gravityScale);
+		Host.Frames(50);
+		Send("InterfaceInput", "JumpCat");
+		Assert.True(Body.velocity.y > 0);
+
+		Touch("Cat", "leftWall");
+		Host.Frames(90);
+		Assert.Equal(3f, Body.gravityScale);
+		var y = Body.velocity.y;
+		Send("InterfaceInput", "JumpCat");
+		Assert.Equal(y, Body.velocity.y);
+	}
+
+	[Fact]
 	public void G4_GameOver_PopupAndBestScoreKept()
 	{
 		Play();
@@ -294,7 +354,7 @@ public class GameTests
 		Touch("Cat", "HeroineCat");
 		Assert.True(Open("GameEnd"));
 		Assert.Equal(gc.roundCatFood.ToString(), Text("oneTimeCatFoodText"));
-		Assert.All(new[] { "firstClear", "playNewButton", "isBuyCat1" }, k => Assert.Equal(1, PlayerPrefs.GetInt(k)));
+		Assert.All(new[] { "infinityActive", "playNewButton", "isBuyCat1" }, k => Assert.Equal(1, PlayerPrefs.GetInt(k)));
 	}
 
 	[Fact]
