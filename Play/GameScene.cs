@@ -148,12 +148,14 @@ public static partial class Scenes
 
 		BossRoom(gc);
 
-		// Popups: direct children of the popup canvas, closed until opened.
+		// Popups: direct children of the popup canvas (message2 of the second-layer canvas), closed until opened.
 		var pc = gc.popupController = main.popupController = Add<PopupController>("PopupController");
 		var canvas = pc.popupCanvas = Obj("PopupCanvas", pc);
-		foreach (var n in new[] { "title", "GameOver", "GameEnd", "Pause", "Config", "skin", "message", "message2", "myToast",
+		foreach (var n in new[] { "title", "GameOver", "GameEnd", "Pause", "Config", "skin", "message", "myToast",
 			"confirm", "ApplicationQuit", "IAPInfo", "cash", "Shop", "mission" })
 			Obj(n, canvas).SetActive(false);
+		var message2 = Obj("message2", pc.popupL2Canvas = Obj("PopupL2Canvas", pc));
+		message2.SetActive(false);
 		Transform P(string n) => canvas.transform.Find(n);
 		pc.popupMask = Obj("popupMask", pc);
 		pc.popupMaskL2 = Obj("popupMaskL2", pc);
@@ -162,7 +164,7 @@ public static partial class Scenes
 		pc.skinController = P("skin").gameObject.AddComponent<SkinController>();
 		pc.continueButton = Add<Button>("continueButton", P("GameOver"));
 		pc.messageText = Txt("messageText", P("message"));
-		pc.messageText2 = Txt("messageText2", P("message2"));
+		pc.messageText2 = Txt("messageText2", message2);
 		pc.myToastMessage = Txt("myToastMessage", P("myToast"));
 		pc.confirmText = Txt("confirmText", P("confirm"));
 		pc.confirmYesButton = Add<Button>("confirmYesButton", P("confirm"));

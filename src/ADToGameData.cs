@@ -91,8 +91,8 @@ public class ADToGameData : MonoBehaviour
 			case 0:
 				if (GetFirstAdView())
 				{
-					// UTC, as GetFirstAdView compares it with UtcNow.
-					PlayerPrefs.SetString("lastAdViewDate", System.DateTime.UtcNow.ToString());
+					// UTC, as GetFirstAdView compares it with UtcNow, in the invariant culture it is read in.
+					PlayerPrefs.SetString("lastAdViewDate", System.DateTime.UtcNow.ToString(System.Globalization.CultureInfo.InvariantCulture));
 					gameData.AddCatFood(40);
 				}
 				else
@@ -134,7 +134,7 @@ public class ADToGameData : MonoBehaviour
 		{
 			return true;
 		}
-		return (System.DateTime.UtcNow - System.Convert.ToDateTime(dateString)).Days > 0;
+		return (System.DateTime.UtcNow - System.Convert.ToDateTime(dateString, System.Globalization.CultureInfo.InvariantCulture)).Days > 0;
 	}
 
 	// The title's popups on the title, the game scene's otherwise.

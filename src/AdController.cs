@@ -26,6 +26,7 @@ public class AdController : MonoBehaviour
 	public static AdController instance;
 	public Image UIInterfaceBlock;
 
+	string appADID = "ADMOB_APP_ID";
 	string bannerADID = "BANNER_AD_UNIT_ID";
 	string forwardADID = "INTERSTITIAL_AD_UNIT_ID";
 	string rewardedADID = "REWARDED_AD_UNIT_ID";
@@ -90,7 +91,8 @@ public class AdController : MonoBehaviour
 			UnityEngine.Advertisements.Advertisement.Initialize(UnityEngine.Advertisements.Advertisement.gameId);
 		}
 		//초기 전면 요청, ==> 후면이 로드 지연일 경우 다시 요청
-		if (!interstitial.IsLoaded())
+		// Only while ads are on: Start makes no interstitial otherwise.
+		if (adView && !interstitial.IsLoaded())
 		{
 			RequestInterstitial();
 		}
@@ -103,18 +105,18 @@ public class AdController : MonoBehaviour
 
         if (adView)
         {
+			MobileAds.Initialize(appADID);
 			if (displayBanner)
 			{
-				MobileAds.Initialize(bannerADID);
 				RequestBanner();
-				// Marks the banner as shown so the HideBanner call right after passes its check
-				// and hides it.
+				// RequestBanner has already hidden the new banner; the flag is marked shown so the
+				// HideBanner call right after passes its check and leaves both in step.
 				isShowBanner = true;
 				HideBanner();
 			}
-			MobileAds.Initialize(forwardADID);
 			RequestInterstitial();
 		}
+		RequestRewardBasedVideo();
 
 	}
 
@@ -129,9 +131,13 @@ public class AdController : MonoBehaviour
 
 	public void RequestInterstitial()
 	{
+		// An interstitial is used once: the one before is destroyed and a new one is made, with the
+		// handlers attached to it; EventAdClose asks for the next one after it closes.
+		if (interstitial != null)
+		{
+			interstitial.Destroy();
+		}
 		interstitial = new InterstitialAd(forwardADID);
-		// Every call makes a new InterstitialAd; the handlers are attached to the new object, and
-		// EventAdClose reloads the same one after it closes.
 		interstitial.OnAdClosed += EventAdClose;
 
 		AdRequest.Builder req = new AdRequest.Builder();
@@ -185,20 +191,8 @@ public class AdController : MonoBehaviour
 
 	public void EventAdClose(object sender, EventArgs args)
 	{
-		AdRequest.Builder req = new AdRequest.Builder();
-
-		AdRequest request;
-		if (testMode)
-		{
-			request = req.AddTestDevice("SIMULATOR")                 // Simulator.
-								   .AddTestDevice("TEST_DEVICE_ID")// My test device.
-								   .Build();
-		}
-		else
-		{
-			request = req.Build();
-		}
-		interstitial.LoadAd(request);
+		// A shown interstitial cannot load again, so a new one is requested.
+		RequestInterstitial();
 	}
 
 	public void HandleRewardBasedVideoLoaded(object sender, EventArgs args)
@@ -486,6 +480,11 @@ public class AdController : MonoBehaviour
 			request = req.Build();
 		}
 		bannerView.LoadAd(request);
+		// A loaded banner shows itself; one made while the banner is hidden stays hidden.
+		if (!isShowBanner)
+		{
+			bannerView.Hide();
+		}
 	}
 
 	public void HandleRewardBasedVideoRewarded(object sender, Reward args)

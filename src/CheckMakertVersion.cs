@@ -38,5 +38,6 @@ public class CheckMakertVersion : MonoBehaviour {
             Debug.Log("해당하는 앱이 없습니다");
             updateButton.SetActive(false);
         }
+        www.Dispose();
     }
 }

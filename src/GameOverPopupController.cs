@@ -134,7 +134,7 @@ public class GameOverPopupController : MonoBehaviour {
         }
         else
         {
-            lastAdView = System.Convert.ToDateTime(dateString);
+            lastAdView = System.Convert.ToDateTime(dateString, System.Globalization.CultureInfo.InvariantCulture);
             System.DateTime currDt = System.DateTime.UtcNow;
             System.TimeSpan diff = currDt - lastAdView;
 

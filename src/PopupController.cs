@@ -36,9 +36,11 @@ public class PopupController : MonoBehaviour
     public void PopupControllerReady()
     {
         popupCount = popupCanvas.transform.childCount;
-        popups = new GameObject[popupCount];
-        popupActive = new bool[popupCount];
-        L1orL2Popup = new bool[popupCount];
+        // Room for the first canvas's popups and, after them, the second-layer canvas's.
+        int allPopupCount = popupCount + popupL2Canvas.transform.childCount;
+        popups = new GameObject[allPopupCount];
+        popupActive = new bool[allPopupCount];
+        L1orL2Popup = new bool[allPopupCount];
 
         for (int i = 0; i < popupCount; i++)
         {
@@ -63,9 +65,8 @@ public class PopupController : MonoBehaviour
             }
         }
 
-        // The start and end bound are the same value, so this loop body never runs and
-        // popupL2Canvas children are not registered.
-        for (int i = popupCount; i < popupCount; i++)
+        // popupL2Canvas children follow and always use popupMaskL2.
+        for (int i = popupCount; i < allPopupCount; i++)
         {
             popups[i] = popupL2Canvas.transform.GetChild(i - popupCount).gameObject;
             popupActive[i] = false;
@@ -216,8 +217,13 @@ public class PopupController : MonoBehaviour
 
     public void CallPopupClose(string popupName)
     {
-        // The L1 mask is hidden first for any name, even one that is not found.
-        popupMask.SetActive(false);
+        // The L1 mask is hidden first for All, a first-layer popup or a name that is not found; a
+        // second-layer popup leaves it to the popup still open below.
+        int closeIndex = FindPopup(popupName);
+        if (closeIndex < 0 || L1orL2Popup[closeIndex])
+        {
+            popupMask.SetActive(false);
+        }
 
         if (popupName == "All")
         {
@@ -581,8 +587,7 @@ public class PopupController : MonoBehaviour
 
         if (popupName == "All")
         {
-            // Counts only the first popupCount entries.
-            for (int i = 0; i < popupCount; i++)
+            for (int i = 0; i < popups.Length; i++)
             {
                 if (popupActive[i] == true)
                 {
@@ -593,7 +598,7 @@ public class PopupController : MonoBehaviour
         }
         else
         {
-            for (int i = 0; i < popupCount; i++)
+            for (int i = 0; i < popups.Length; i++)
             {
                 if (popups[i].name == popupName)
                 {
@@ -668,8 +673,8 @@ public class PopupController : MonoBehaviour
     public void ShowConfirmPopup(string confirmMessage, confirmYesAction yesAction)
     {
         confirmText.text = confirmMessage;
-        // A new listener is added on every call and none is removed, so earlier yes actions fire
-        // again on later confirms.
+        // Only this call's yes action is kept on the button.
+        confirmYesButton.onClick.RemoveAllListeners();
         confirmYesButton.onClick.AddListener(() => { yesAction(); CallPopupClose("confirm"); });
         CallPopupOpen("confirm");
     }

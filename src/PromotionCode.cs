@@ -112,6 +112,7 @@ public class PromotionCode : MonoBehaviour {
                 UpdateCouponData(couponData, code);
             }
         }
+        www.Dispose();
     }
 
     private class CouponData

@@ -415,9 +415,9 @@ public class ShopController : MonoBehaviour {
 	 } 
  
 	 public void ShowAdAfter () { 
-			// Stores the local time as a string; RefreshShop reparses it to enforce the 20 minute
-			// wait.
-			PlayerPrefs.SetString("lastAdViewDate2", System.DateTime.Now.ToString()); 
+			// Stores the local time as a string in the invariant culture; RefreshShop reparses it
+			// to enforce the 20 minute wait, whatever the device's language.
+			PlayerPrefs.SetString("lastAdViewDate2", System.DateTime.Now.ToString(System.Globalization.CultureInfo.InvariantCulture)); 
 			adButton.interactable = false; 
 			adButtonImage.sprite = adButtonOff; 
 	 } 
@@ -429,9 +429,8 @@ public class ShopController : MonoBehaviour {
 						adButton.interactable = true; 
 						adButtonImage.sprite = adButtonOn; 
 					} else { 
-						// Convert.ToDateTime uses the current culture, matching how ShowAdAfter
-						// wrote the value.
-						lastAdViewTime = Convert.ToDateTime(adTemp); 
+						// Read in the invariant culture, as ShowAdAfter wrote the value.
+						lastAdViewTime = Convert.ToDateTime(adTemp, System.Globalization.CultureInfo.InvariantCulture); 
 						if ((System.DateTime.Now - lastAdViewTime).TotalMinutes > 20) { 
 							adButton.interactable = true; 
 							adButtonImage.sprite = adButtonOn; 

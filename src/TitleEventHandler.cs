@@ -238,7 +238,7 @@ public class TitleEventHandler : MonoBehaviour
 		if (Application.platform == RuntimePlatform.Android)
 		{
 			// 안드로이드            
-			if (!backKeyBlock && Input.GetKey(KeyCode.Escape))
+			if (!backKeyBlock && Input.GetKeyDown(KeyCode.Escape))
 			{
 				//종료 팝업 띄우기   // 뒤로가기
 				if (exitFlag)

@@ -25,11 +25,16 @@ public class UnDeadCode : MonoBehaviour
 
 	private void Awake()
 	{
-		// Only the first instance becomes the static instance, yet every instance is kept alive
-		// across loads.
+		// Only the first instance becomes the static instance and is kept alive across loads; a
+		// later copy is destroyed.
 		if (instance == null)
 		{
 			instance = this;
+		}
+		else
+		{
+			Destroy(gameObject);
+			return;
 		}
 		DontDestroyOnLoad(this);
 	}

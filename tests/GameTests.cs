@@ -450,6 +450,13 @@ public class GameTests
 		Host.Frames(30);
 		Assert.True(yes);
 		Assert.False(Open("confirm"));
+		yes = false;
+		bool yes2 = false;
+		pc.ShowConfirmPopup("again?", () => yes2 = true);
+		Host.Frames(30);
+		pc.confirmYesButton.onClick.Invoke();
+		Assert.True(yes2);
+		Assert.False(yes);
 		pc.CallPopupClose("All");
 
 		pc.CallPopupOpen("title");
@@ -467,6 +474,9 @@ public class GameTests
 		Host.Frames(30);
 		Assert.False(Open("skin"));
 		pc.CallPopupOpen("Pause");
+		MainController.instance.ShowMessage("paused");
+		pc.CallPopupClose("message");
+		Assert.True(pc.popupMask.activeSelf);
 		pc.CallSmartPopupClose();
 		Assert.False(Open("Pause"));
 	}

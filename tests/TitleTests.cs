@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using UnityEngine.Purchasing;
@@ -101,8 +102,13 @@ public class TitleTests
 	public void T3_BackKey_TwiceWithinOneSecondQuits()
 	{
 		Scenes.Start();
-		Host.HoldKey(KeyCode.Escape);
-		Host.Step();
+		// Held down for half a second, the key is one press.
+		for (int i = 0; i < 30; i++)
+		{
+			Host.HoldKey(KeyCode.Escape);
+			Host.Step();
+		}
+		Assert.False(Host.QuitRequested);
 		Assert.True(Open("myToast"));
 		Assert.Equal("press 'back' Button again to exit", Text("myToastMessage"));
 		Host.Frames(70);
@@ -160,12 +166,18 @@ public class TitleTests
 		Host.Language = SystemLanguage.Korean;
 		Send("Shop", "SelectTab", 2);
 		Assert.Equal("₩1,000", Text("inappPriceText0"));
+		// The ad's date is written under one device culture and read back under another.
+		var culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("ko-KR");
 		Send("ShoppingTab", "CallRewardedAd");
 		Assert.Equal(40, Food);
+		CultureInfo.CurrentCulture = new CultureInfo("en-US");
 		Send("Shop", "SelectTab", 2);
 		Assert.False(Get<Button>("ShoppingTab").interactable);
 		Send("ShoppingTab", "CallRewardedAd");
+		CultureInfo.CurrentCulture = culture;
 		Assert.Equal(60, Food);
+		Assert.DoesNotContain(Host.Log, l => l.StartsWith("Exception"));
 		Send("TitleEventHandler", "CallNoAD", false);
 		Send("Shop", "SelectTab", 2);
 		Assert.Null(Find("noad"));
@@ -179,7 +191,7 @@ public class TitleTests
 		ads.ShowRewardedAdAfeter(0);
 		ads.ShowRewardedAdAfeter(0);
 		Assert.Equal(60, Food);
-		PlayerPrefs.SetString("lastAdViewDate", DateTime.UtcNow.AddDays(-2).ToString());
+		PlayerPrefs.SetString("lastAdViewDate", DateTime.UtcNow.AddDays(-2).ToString(CultureInfo.InvariantCulture));
 		ads.ShowRewardedAdAfeter(0);
 		Assert.Equal(100, Food);
 	}
@@ -265,6 +277,17 @@ public class TitleTests
 		Host.Reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		Send("UnDeadCode", "NetWorkCheck");
 		Assert.True(Advertisement.isInitialized);
+		ad.ShowRewardeAd(1);
+		Assert.Contains("AdMob: rewarded video shown", Host.Log);
+
+		// The next launch with ads removed makes no interstitial; coming back online must not need one.
+		UnityEngine.Object.Destroy(UnDeadCode.instance.gameObject);
+		Reload();
+		Host.Reachability = NetworkReachability.NotReachable;
+		Send("UnDeadCode", "NetWorkCheck");
+		Host.Reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+		Send("UnDeadCode", "NetWorkCheck");
+		Assert.DoesNotContain(Host.Log, l => l.StartsWith("Exception"));
 	}
 
 	[Fact]

@@ -89,6 +89,12 @@ namespace GoogleMobileAds.Api
 			OnAdOpening?.Invoke(this, EventArgs.Empty);
 			OnAdClosed?.Invoke(this, EventArgs.Empty);
 		}
+
+		public void Destroy()
+		{
+			loaded = false;
+			Host.Write("AdMob: interstitial " + adUnitId + " destroyed");
+		}
 	}
 
 	public class RewardBasedVideoAd

@@ -15,7 +15,7 @@ namespace UnityEngine
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal static readonly List<Pending> invokes = new List<Pending>();
-		internal static HashSet<KeyCode> keys = new HashSet<KeyCode>(), nextKeys = new HashSet<KeyCode>();
+		internal static HashSet<KeyCode> keys = new HashSet<KeyCode>(), nextKeys = new HashSet<KeyCode>(), lastKeys = new HashSet<KeyCode>();
 		internal static TouchScreenKeyboard keyboard;
 		internal static bool building, stepping;
 		internal static int frame;
@@ -49,7 +49,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject g in objects) g.destroyed = true;
 			objects.Clear(); coroutines.Clear(); invokes.Clear(); scenes.Clear();
-			keys.Clear(); nextKeys.Clear(); Log.Clear(); PlayerPrefs.store.Clear();
+			keys.Clear(); nextKeys.Clear(); lastKeys.Clear(); Log.Clear(); PlayerPrefs.store.Clear();
 			keyboard = null; pendingScene = null; ActiveScene = null; QuitRequested = false;
 			frame = 0; time = realtime = 0; Time.deltaTime = 0; Time.timeScale = 1;
 			Random.rng = new System.Random(0);
@@ -125,7 +125,7 @@ namespace UnityEngine
 				}
 				coroutines.RemoveAll(c => c.done);
 			}
-			finally { stepping = false; keys.Clear(); }
+			finally { stepping = false; lastKeys = keys; keys = new HashSet<KeyCode>(); }
 			if (pendingScene != null)
 			{
 				string name = pendingScene;

@@ -119,7 +119,8 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		public static bool GetKey(KeyCode key) => Host.keys.Contains(key);
+		// Down in the frame it is first held, not while it stays held.
+		public static bool GetKeyDown(KeyCode key) => Host.keys.Contains(key) && !Host.lastKeys.Contains(key);
 	}
 
 	// Unity's project layers start at 8; a name gets its number the first time it is asked for.

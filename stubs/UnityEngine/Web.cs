@@ -12,11 +12,12 @@ namespace UnityEngine
 		public void AddField(string fieldName, string value) => fields.Add(new KeyValuePair<string, string>(fieldName, value));
 	}
 
-	// A GET, or a form POST, started on a background task.
-	public class WWW
+	// A GET, or a form POST, started on a background task; Dispose releases its response.
+	public class WWW : System.IDisposable
 	{
 		static readonly HttpClient http = new HttpClient { Timeout = System.TimeSpan.FromSeconds(10) };
 		readonly Task task;
+		HttpResponseMessage response;
 		string body = "";
 
 		public WWW(string url, WWWForm form = null)
@@ -25,14 +26,16 @@ namespace UnityEngine
 			{
 				try
 				{
-					HttpResponseMessage r = form == null ? await http.GetAsync(url) : await http.PostAsync(url, new FormUrlEncodedContent(form.fields));
-					body = await r.Content.ReadAsStringAsync();
+					response = form == null ? await http.GetAsync(url) : await http.PostAsync(url, new FormUrlEncodedContent(form.fields));
+					body = await response.Content.ReadAsStringAsync();
 				}
 				catch (System.Exception e) { Host.Write("WWW " + url + ": " + e.Message); }
 			});
 		}
 
 		public string text => task.IsCompleted ? body : "";
+
+		public void Dispose() => response?.Dispose();
 
 		// A coroutine that yields a WWW resumes the frame after it, once the answer is in.
 		internal bool Finish()
