@@ -18,7 +18,7 @@ namespace UnityEngine
 		static readonly HttpClient http = new HttpClient { Timeout = System.TimeSpan.FromSeconds(10) };
 		readonly Task task;
 		HttpResponseMessage response;
-		string body = "";
+		string body = "", error;
 
 		public WWW(string url, WWWForm form = null)
 		{
@@ -29,7 +29,7 @@ namespace UnityEngine
 					response = form == null ? await http.GetAsync(url) : await http.PostAsync(url, new FormUrlEncodedContent(form.fields));
 					body = await response.Content.ReadAsStringAsync();
 				}
-				catch (System.Exception e) { Host.Write("WWW " + url + ": " + e.Message); }
+				catch (System.Exception e) { error = "WWW " + url + ": " + e.Message; }
 			});
 		}
 
@@ -37,10 +37,13 @@ namespace UnityEngine
 
 		public void Dispose() => response?.Dispose();
 
-		// A coroutine that yields a WWW resumes the frame after it, once the answer is in.
+		// A coroutine that yields a WWW resumes the frame after it, once the answer is in; a failure
+		// is logged then, on the frame's thread.
 		internal bool Finish()
 		{
 			task.Wait();
+			if (error != null) Host.Write(error);
+			error = null;
 			return true;
 		}
 	}
