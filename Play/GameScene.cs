@@ -348,7 +348,7 @@ public static partial class Scenes
 	static void JumpCat(Transform pool)
 	{
 		var j = Add<EnemyJumpCatSet>(pool.name, pool);
-		var cat = Hazard("jumpCat", "enemy", j);
+		var cat = Hazard("jumpCat", "enemy", j, true, new Vector3(0, 0.5f));
 		j.cat = cat.transform;
 		j.myCollider = cat.GetComponent<BoxCollider2D>();
 		j.myRB2D = cat.AddComponent<Rigidbody2D>();

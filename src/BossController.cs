@@ -69,12 +69,13 @@ public class BossController : MonoBehaviour
         mixMoveSpeed = 2;
 	}
     /// <summary>
-    /// Kinematic again so the boss stops falling after the Dynamic launch in Death.
+    /// Kinematic again and at rest so the boss stops falling after the Dynamic launch in Death.
     /// </summary>
     public void ResetBoss() {
         mixMoveSpeed = 1;
         transform.localPosition = new Vector3(0f, 1.8f, 0f);
         myRB2D.bodyType = RigidbodyType2D.Kinematic;
+        myRB2D.velocity = Vector2.zero;
         moveAction = false;
 	}
 

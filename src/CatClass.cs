@@ -1332,10 +1332,9 @@ public class CatClass : MonoBehaviour
         }
 
         catRB2D.velocity = Vector2.zero;
-        // The super jump adds (0.1, 0.6) to the normal direction; e.g. to the right, (0.4, 1.6) ×
-        // 7 × 30 = (84, 336). The +0.1 is added on the x axis even when jumping left, which
-        // weakens a leftward push.
-        catRB2D.AddForce((jumpforce + new Vector2(0.1f, 0.6f)) * 7 * powerMixValue, ForceMode2D.Impulse);
+        // The super jump adds 0.1 sideways in the jump's direction and 0.6 up; e.g. to the right,
+        // (0.4, 1.6) × 7 × 30 = (84, 336), and to the left (-0.4, 1.6).
+        catRB2D.AddForce((jumpforce + new Vector2(jumpforce.x > 0 ? 0.1f : -0.1f, 0.6f)) * 7 * powerMixValue, ForceMode2D.Impulse);
 
         powerJump = false;
         isPowerJump = true;

@@ -26,8 +26,8 @@ public class CharacterSelector : MonoBehaviour {
 
     private void ResetCat(int selectIndex)
     {
-        // This overload never sets the selectIndex field, so the cat shown matches the one chosen
-        // only when the field already holds that index.
+        // The field keeps the chosen index, so the cat shown is the one chosen.
+        this.selectIndex = selectIndex;
         gameController.cat = SelectCat(selectIndex);
         CatSelectAfterAction();
     }

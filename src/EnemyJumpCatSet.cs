@@ -25,7 +25,9 @@ public class EnemyJumpCatSet : MonoBehaviour
     private int catActionIndex;
     private Vector3 firstPosition;
 
-    void Start()
+    // Awake, so the authored position and the player's cat are read before the first OnEnable's
+    // ResetObsicle uses them.
+    void Awake()
     {
         firstPosition = cat.localPosition;
         if (!myCollider.enabled) {
@@ -81,6 +83,8 @@ public class EnemyJumpCatSet : MonoBehaviour
         myRB2D.simulated = true;
         myRB2D.isKinematic = false;
         catActionIndex = 0;
+        // From rest, as the wall jump: a set recycled in mid-flight keeps its cat's last velocity.
+        myRB2D.velocity = Vector2.zero;
         myRB2D.AddForce(jumpVector * 9f, ForceMode2D.Impulse);
         Invoke("ChangeCatSortingLayer", 0.5f);
     }

@@ -97,11 +97,13 @@ public class HeroineHeartBall : HairBall
 
 
     /// <summary>
-    /// isActive is set at once, but the ball only launches 0.4 s later, from ShootCall.
+    /// isActive and isShoot are set at once, so the ball is not picked again, but it only launches
+    /// 0.4 s later, from ShootCall.
     /// </summary>
     public void Shoot() {
         Invoke("ShootCall", 0.4f);
         isActive = true;
+        isShoot = true;
     }
 
     void ShootCall() {

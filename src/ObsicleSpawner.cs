@@ -546,7 +546,7 @@ public class ObsicleSpawner : SpawnObjectV2
 			makeMarkArray[makeMarkIndex, 0] = 0;
 		}
 		//점프하는 고양이와 전기선이 겹침 차단
-		if (makeMarkArray[makeMarkIndex, 0] == 13 || makeMarkArray[makeMarkIndex, 5] == 14)
+		if (makeMarkArray[makeMarkIndex, 0] == 13 && makeMarkArray[makeMarkIndex, 5] == 14)
 		{
 			if (GeneralFunctionSet.instance.RandomBool())
 			{

@@ -281,12 +281,11 @@ public class RoomController : MonoBehaviour
 		for (int i = 0; i < MapSpawnerArray.Length; i++)
 		{
 			MapSpawnerArray[i].useLastIndex = !isInfinity;
+			// The obstacle spawner follows the map spawners on and off.
+			obsicleSponer.isInfinity = isInfinity;
 			if (isInfinity)
 			{
 				MapSpawnerArray[i].maxIndex = maxIndex;
-				// The obstacle spawner is only switched on here; passing false never turns its
-				// infinity back off.
-				obsicleSponer.isInfinity = isInfinity;
 			}
 		}
 	}

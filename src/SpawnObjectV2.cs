@@ -238,9 +238,9 @@ public class SpawnObjectV2 : MonoBehaviour
 	{
 		if (isRemain)
 		{
-			// Floors, so heights below firstPosition give negative indexes, and a negative
-			// remainder would index objectList out of range.
-			return Mathf.FloorToInt((height - firstPosition) / objectHeight) % 10;
+			// Floors, so heights below firstPosition give negative indexes; the remainder is kept
+			// in 0 to 9.
+			return (Mathf.FloorToInt((height - firstPosition) / objectHeight) % 10 + 10) % 10;
 		}
 		else
 			return Mathf.FloorToInt((height - firstPosition) / objectHeight);

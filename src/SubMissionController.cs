@@ -257,6 +257,16 @@ public class SubMissionController : MonoBehaviour {
     /// </summary>
     public void Test()
     {
+        // A running checker or selector stops first, so the reward is paid once and one selector
+        // runs.
+        if (submissionCheckor != null)
+        {
+            StopCoroutine(submissionCheckor);
+        }
+        if (submissionSelector != null)
+        {
+            StopCoroutine(submissionSelector);
+        }
         int resultCount = 0;
         CheckMissionSuccess(out resultCount);
 

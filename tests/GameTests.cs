@@ -104,6 +104,9 @@ public class GameTests
 		Play(1, false, ("infinityActive", 1), ("SelectCatIndex", 1));
 		Assert.IsType<Cat1>(Cat);
 		Assert.True(Open("skillIconSet3"));
+		gc.characterSelector.ResetCat(false);
+		Assert.IsType<Cat0>(Cat);
+		Assert.True(Cat.gameObject.activeSelf);
 
 		Play(0, true);
 		Assert.Equal(0, Time.timeScale);
@@ -355,6 +358,12 @@ public class GameTests
 		Assert.True(Open("GameEnd"));
 		Assert.Equal(gc.roundCatFood.ToString(), Text("oneTimeCatFoodText"));
 		Assert.All(new[] { "infinityActive", "playNewButton", "isBuyCat1" }, k => Assert.Equal(1, PlayerPrefs.GetInt(k)));
+
+		// The room woken again puts the fallen boss back at rest.
+		Host.Frames(30);
+		Get<BossBattleController>("BossRoom").WakeUp(CamPos);
+		Host.Frames(30);
+		Assert.Equal(1.8f, boss.transform.localPosition.y, 3);
 	}
 
 	[Fact]
@@ -560,7 +569,12 @@ public class GameTests
 		Assert.True(thrown.activeSelf);
 		Assert.True(thrown.GetComponent<Rigidbody2D>().velocity.y > 6);
 
-		var jump = Reach("JumpCatLeft", "JumpCatRight").GetComponent<EnemyJumpCatSet>();
+		// A jumping cat the active marker has not reached yet, its cat still at the set's authored place.
+		EnemyJumpCatSet Waiting() => new[] { "JumpCatLeft", "JumpCatRight" }.Select(Find).Where(g => g != null
+			&& g.transform.position.y > Find("activeMarker").transform.position.y).Select(g => g.GetComponent<EnemyJumpCatSet>()).FirstOrDefault();
+		for (int i = 0; i < 150 && Waiting() == null; i++) Climb(10);
+		var jump = Waiting();
+		Assert.Equal(new Vector3(0, 0.5f), jump.cat.localPosition);
 		Activate(jump.gameObject);
 		var body = jump.myRB2D;
 		int side = Math.Sign(body.velocity.x);
